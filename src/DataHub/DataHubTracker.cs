@@ -3,12 +3,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Web.Script.Serialization;
+using Alvario.Modules.Analytics.AppUserInfo;
 using Alvario.Modules.Analytics.Interfaces;
 using Alvario.Modules.Analytics.EventContainers;
 
 namespace Alvario.Modules.Analytics.DataHub
 {
-    public class DataHubTracker : DataHubClientBase, IEventTracker
+    public class DataHubTracker : AppUserInfoClientBase, IEventTracker
     {        
         private readonly TrackerOptions options;
         private bool isFirst;
