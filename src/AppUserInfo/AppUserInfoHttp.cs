@@ -12,9 +12,7 @@ namespace Alvario.Modules.Analytics.AppUserInfo
 
         public string Get(string uri, string query)
         {
-            // The query is appended as is, without URL encoding, so the caller must pass text that
-            // is safe in a URL.
-            var response = WebRequest.Create(uri + "?data=" + query).GetResponse();
+            var response = WebRequest.Create(uri + "?data=" + HttpUtility.UrlEncode(query)).GetResponse();
             var stream = response.GetResponseStream();
             if (stream != null)
             {
